@@ -55,7 +55,7 @@ namespace mivolor.Controllers
                 msg.From = new MailAddress("contact@site.example");
                 msg.Body = "Test mail sent from Code <br/><br/><br/>Thanks; <br/>Site Team<br/>site.example";
 
-                 SmtpClient smtp = new SmtpClient("203.0.113.10"); 
+                 SmtpClient smtp = new SmtpClient(); 
 
                 smtp.Send(msg); 
             }

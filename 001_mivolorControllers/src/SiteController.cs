@@ -23,7 +23,7 @@ namespace mivolor.Controllers
                 msg.Subject = model.Subject;
                 msg.From = new MailAddress("contact@site.example");
                 msg.Body = model.Message + "<br/>" + model.Email + "<br/><br/>Thanks; <br/>Site Team<br/>site.example";
-                SmtpClient smtp = new SmtpClient("203.0.113.10");
+                SmtpClient smtp = new SmtpClient();
                 smtp.Send(msg);
             }
             catch (System.Exception ex)

@@ -25,7 +25,7 @@ namespace mivolor.Controllers
                 msg.Subject = model.Subject;
                 msg.Body = model.Message;
 
-                SmtpClient client = new SmtpClient("mail.site.example", 25);
+                SmtpClient client = new SmtpClient();
                 NetworkCredential _credential = new NetworkCredential("contact@site.example", "<SMTP_PASSWORD>");
                 client.Credentials = _credential;
                 client.Send(msg);
