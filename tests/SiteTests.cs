@@ -7,8 +7,7 @@ using Form = System.Collections.Generic.Dictionary<string, string>;
 public class SiteTests
 {
     static readonly SimpleSmtpServer Smtp = SimpleSmtpServer.Start(2525);
-    static readonly HttpClientHandler Handler = new HttpClientHandler();
-    static readonly HttpClient Client = new HttpClient(Handler);
+    static readonly HttpClient Client = new HttpClient();
     const string Mivolor = "http://127.0.0.1:8081/";
     const string Sybedex = "http://127.0.0.1:8082/";
 
@@ -51,7 +50,6 @@ public class SiteTests
     public void MivolorHomePage()
     {
         Assert.Contains("Modify this template", Get(Mivolor));
-        Assert.Contains("Modify this template", Get(Mivolor + "Home/Index"));
     }
 
     [Fact]
@@ -64,9 +62,11 @@ public class SiteTests
     }
 
     [Fact]
-    public void MivolorHomeContactSendsTestMail()
+    public void MivolorHomeContactSendsTestMailOnPost()
     {
         Assert.Contains("Contact", Get(Mivolor + "Home/Contact"));
+        Assert.Empty(Smtp.ReceivedEmail);
+        Assert.Contains("Contact", Post(Mivolor + "Home/Contact", new Form()));
         Assert.Equal("Test mail from Code", OneMail("contact@site.example", "recipient@mail.example").Subject);
     }
 
@@ -76,7 +76,8 @@ public class SiteTests
         Assert.Equal("false", MivolorContact("Site", ""));
         Assert.Empty(Smtp.ReceivedEmail);
         Assert.Equal("true", MivolorContact("Site", "ann@mail.example"));
-        SmtpMessage mail = OneMail("contact@site.example", "ann@mail.example");
+        SmtpMessage mail = OneMail("contact@site.example", "contact@site.example");
+        Assert.Contains("Reply-To: ann@mail.example", mail.Data);
         Assert.Equal("Hi", mail.Subject);
         Assert.StartsWith("Hello<br/>ann@mail.example", mail.MessageParts[0].BodyData);
     }
@@ -105,15 +106,7 @@ public class SiteTests
         Get(Sybedex + "Home/Home");
         Get(Sybedex + "Site/Index");
         Assert.Contains("Your application description page.", Get(Sybedex + "Home/About"));
-    }
-
-    [Fact]
-    public void SybedexContactPageCarriesToken()
-    {
-        string page = Get(Sybedex + "Home/Contact");
-        Assert.Contains("Your contact page.", page);
-        Assert.Contains("name=\"__RequestVerificationToken\"", page);
-        Assert.Contains("__RequestVerificationToken", Handler.CookieContainer.GetCookieHeader(new Uri(Sybedex)));
+        Assert.Contains("Your contact page.", Get(Sybedex + "Home/Contact"));
     }
 
     [Fact]

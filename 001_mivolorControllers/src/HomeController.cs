@@ -46,6 +46,10 @@ namespace mivolor.Controllers
 
         public ActionResult Contact()
         {
+            if (Request.HttpMethod != "POST")
+            {
+                return PartialView();
+            }
 
             try
             {
@@ -54,6 +58,7 @@ namespace mivolor.Controllers
                 msg.Subject = "Test mail from Code";
                 msg.From = new MailAddress("contact@site.example");
                 msg.Body = "Test mail sent from Code <br/><br/><br/>Thanks; <br/>Site Team<br/>site.example";
+                msg.IsBodyHtml = true;
 
                  SmtpClient smtp = new SmtpClient(); 
 

@@ -19,10 +19,12 @@ namespace mivolor.Controllers
             try
             {
                 MailMessage msg = new MailMessage();
-                msg.To.Add(new MailAddress(model.Email));
+                msg.To.Add("contact@site.example");
+                msg.ReplyToList.Add(new MailAddress(model.Email));
                 msg.Subject = model.Subject;
                 msg.From = new MailAddress("contact@site.example");
                 msg.Body = model.Message + "<br/>" + model.Email + "<br/><br/>Thanks; <br/>Site Team<br/>site.example";
+                msg.IsBodyHtml = true;
                 SmtpClient smtp = new SmtpClient();
                 smtp.Send(msg);
             }
