@@ -26,8 +26,7 @@ namespace mivolor.Controllers
                 msg.Body = model.Message;
 
                 SmtpClient client = new SmtpClient();
-                NetworkCredential _credential = new NetworkCredential("contact@site.example", "<SMTP_PASSWORD>");
-                client.Credentials = _credential;
+                client.Credentials = new NetworkCredential("contact@site.example", "<SMTP_PASSWORD>");
                 client.Send(msg);
             }
             catch (Exception ex)
